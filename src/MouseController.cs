@@ -190,6 +190,7 @@ public class MouseController : MonoBehaviour
 	void OnGUI()
 	{
 		DisplayBottleCount ();
+		DisplayRestartButton ();
 	}
 	
 	void AdjustFootstepsAndJetpackSound( bool jetpackActive )

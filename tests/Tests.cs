@@ -47,15 +47,18 @@ public class Tests {
 		Assert.Equal (onGround, (bool) body.gameObject);
 	}
 
-	[Fact]
-	public void HazardKillsThenGameOver () {
+	[Theory, InlineData (false), InlineData (true)]
+	public void HazardKillsThenGameOverAndRestart (bool onGround) {
+		Fly (onGround ? 0 : 1);
 		Meet ("laser");
 		Meet ("syringe");
 		Run (50);
 		Assert.False (mouse.endPanel.activeSelf);
 		Run (5);
 		Assert.True (mouse.endPanel.activeSelf && Time.timeScale == 0);
-		Assert.Equal ("laser sound\nADS: interstitial asked for\n", log.ToString ());
+		Input.held.Add ("Fire1");
+		mouse.SendMessage ("OnGUI");
+		Assert.Equal ("laser sound\nADS: interstitial asked for\n0\n" + (onGround ? "Tap to resatrt!\nloading Level\n" : ""), log.ToString ());
 	}
 
 	double Turned (string name) => System.Math.Round (GameObject.Find (name).transform.rotation.eulerAngles.z, 2);
