@@ -48,5 +48,19 @@ public static class Program {
 
 	static void Main () {
 		Level ();
+		Input.held.Add ("Fire1");
+		Run (50);
+		Debug.Log (mouse.rigidbody2D.velocity);
+		Input.held.Clear ();
+		Meet ("Bottle");
+		Run (1);
+		Meet ("Bottle");
+		mouse.SendMessage ("OnGUI");
+		Meet ("Knife_Guy");
+		Fly (0);
+		Meet ("Man");
+		Run (60);
+		Input.held.Add ("Fire1");
+		mouse.SendMessage ("OnGUI");
 	}
 }
