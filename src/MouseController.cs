@@ -25,7 +25,7 @@ public class MouseController : MonoBehaviour
 
 	void  Start ()
 	{
-		animator=(Animator)GetComponent(typeof(Animator));
+		animator=GetComponent<Animator>();
 
 	}
 

@@ -40,7 +40,6 @@ public class Component : Object {
 	public Transform transform => gameObject.transform;
 	public Rigidbody2D rigidbody2D => gameObject.rigidbody2D;
 	public T GetComponent<T> () => gameObject.GetComponent<T> ();
-	public Component GetComponent (Type type) => gameObject.components.Find (type.IsInstanceOfType);
 	public void SendMessage (string methodName, params object[] value) =>
 		GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke (this, value);
 }
