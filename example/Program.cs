@@ -19,7 +19,7 @@ public static class Program {
 		body.AddComponent<Animator> ();
 		mouse = body.AddComponent<MouseController> ();
 		mouse.groundCheckTrandform = body.transform;
-		mouse.groundCheckLayerMask = (LayerMask) (1 << 8);
+		mouse.groundCheckLayerMask = new (1 << 8);
 		mouse.bottleCollectSound = new AudioClip { name = "bottle" };
 		mouse.jetpackAudio = body.audio;
 		mouse.footstepsAudio = body.AddComponent<AudioSource> ();

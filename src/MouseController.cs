@@ -73,7 +73,7 @@ public class MouseController : MonoBehaviour
 
 		// Grounded when any collider on groundCheckLayerMask lies within 0.1 units of the check
 		// point.
-		grounded = Physics2D.OverlapCircle ((Vector2)groundCheckTrandform.position,0.1f,(int) groundCheckLayerMask);
+		grounded = Physics2D.OverlapCircle (groundCheckTrandform.position,0.1f,groundCheckLayerMask);
 		animator.SetBool ("grounded" , grounded);
 
 	}

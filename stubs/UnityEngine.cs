@@ -91,7 +91,9 @@ public class Transform {
 	public void RotateAround (Vector3 point, Vector3 axis, float angle) => rotation.eulerAngles.z += angle;
 }
 
-public enum LayerMask { }
+public record struct LayerMask (int value) {
+	public static implicit operator int (LayerMask mask) => mask.value;
+}
 
 public record struct Rect (float x, float y, float width, float height) { public float xMax => x + width; }
 
