@@ -97,11 +97,11 @@ public class MouseController : MonoBehaviour
 		}
 	}
 
-	void  HitByLaser ( Collider2D laserColider  ){
+	void  HitByLaser ( Collider2D laserCollider  ){
 
 		// The sound plays only on the first fatal hit.
 		if (!dead){
-			laserColider.gameObject.audio.Play();	
+			laserCollider.gameObject.audio.Play();	
 		}
 
 		dead = true;
