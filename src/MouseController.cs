@@ -88,7 +88,7 @@ public class MouseController : MonoBehaviour
 			KickKnifeGuy(collider);	
 		}
 		else if(collider.gameObject.CompareTag("Man")){
-			Man(collider);	
+			KickMan(collider);	
 		}
 		else
 		{
@@ -129,7 +129,7 @@ public class MouseController : MonoBehaviour
 		}
 	}
 
-	void Man( Collider2D manCollider){
+	void KickMan( Collider2D manCollider){
 		
 		if(!grounded)
 		{			
