@@ -7,7 +7,7 @@ public class MouseController : MonoBehaviour
 	private bool grounded;
 	private bool dead;
 	public LayerMask groundCheckLayerMask;
-	private uint bottle = 0;
+	private uint bottleCount = 0;
 	public Texture2D bottleIconTexture;
 	public GUIStyle restartButtonStyle;
 
@@ -156,7 +156,7 @@ public class MouseController : MonoBehaviour
 
 	void  CollectBottle ( Collider2D bottleCollider  ){
 
-		bottle++;
+		bottleCount++;
 		Destroy (bottleCollider.gameObject);
 		AudioSource.PlayClipAtPoint (bottleCollectSound, transform.position);
 	}
@@ -171,7 +171,7 @@ public class MouseController : MonoBehaviour
 		bottleCountStyle.normal.textColor = Color.blue;
 		// The count sits right of the icon: x = 10 + 32 = 42.
 		Rect bottleCountRectHolder = new Rect (bottleIconRectHolder.xMax, bottleIconRectHolder.y, 60, 32); 
-		GUI.Label (bottleCountRectHolder, bottle.ToString(), bottleCountStyle);
+		GUI.Label (bottleCountRectHolder, bottleCount.ToString(), bottleCountStyle);
 	}
 
 	void DisplayRestartButton (){
