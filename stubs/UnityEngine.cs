@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -58,7 +57,7 @@ public static class Time {
 			return;
 		time += fixedDeltaTime;
 		GameObject.live.RemoveAll (g => g.destroyAt <= time);
-		foreach (var script in GameObject.live.SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToArray ()) {
+		foreach (var script in GameObject.live.SelectMany (g => g.components.OfType<MonoBehaviour> ())) {
 			foreach (var call in script.invokes.FindAll (call => call.at <= time)) {
 				script.invokes.Remove (call);
 				script.SendMessage (call.name);
@@ -159,7 +158,7 @@ public static class Random {
 	public static int Range (int min, int max) => System.Random.Shared.Next (min, max);
 }
 
-public static class Debug { public static void Log (object message) => Console.WriteLine (message); }
+public static class Debug { public static void Log (object message) => System.Console.WriteLine (message); }
 
 public static class Screen { public static int width, height; }
 
