@@ -45,6 +45,7 @@ public class MouseController : MonoBehaviour
 		// While dead, no input or forward speed is applied, and GameOver follows one second later.
 		if (dead) {
 			jetpackAudio.mute = true;
+			footstepsAudio.mute = true;
 			Invoke("GameOver", 1.0f);
 			return;
 		}

@@ -55,7 +55,7 @@ public class Tests {
 		Run (50);
 		Assert.False (mouse.endPanel.activeSelf);
 		Run (5);
-		Assert.True (mouse.endPanel.activeSelf && Time.timeScale == 0);
+		Assert.True (mouse.endPanel.activeSelf && Time.timeScale == 0 && mouse.footstepsAudio.mute);
 		Input.held.Add ("Fire1");
 		mouse.SendMessage ("OnGUI");
 		Assert.Equal ("laser sound\nADS: interstitial asked for\n0\n" + (onGround ? "Tap to resatrt!\nloading Level\n" : ""), log.ToString ());
